@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class PlayVideo : MonoBehaviour {
+	public MovieTexture movText;
+	// Use this for initialization
+	void Start () {
+		// Puts the movie on this object's material, then starts playback.
+		renderer.material.mainTexture = movText;
+		movText.Play();
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
