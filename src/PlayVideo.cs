@@ -5,7 +5,7 @@ public class PlayVideo : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Puts the movie on this object's material, then starts playback.
-		renderer.material.mainTexture = movText;
+		GetComponent<Renderer>().material.mainTexture = movText;
 		movText.Play();
 	
 	}

@@ -1,0 +1,7 @@
+public enum Command
+{
+	UP,
+	DOWN,
+	LEFT,
+	RIGHT
+}
