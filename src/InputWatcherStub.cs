@@ -25,11 +25,11 @@ public class InputWatcherStub : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Each key press goes to the next player slot, cycling 0, 1, 2, 3, so one keyboard drives
-	/// every player.
+	/// Each key press goes to the next player slot, cycling over the joined players, so one keyboard
+	/// drives every player.
 	/// </summary>
 	private void GetInput(Command c) {
 		collector.Cache(c, currentPlayer);
-		currentPlayer = (currentPlayer + 1) % 4;
+		currentPlayer = (currentPlayer + 1) % Commons.NUM_PLAYERS;
 	}
 }

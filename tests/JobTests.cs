@@ -135,6 +135,17 @@ public class JobTests
 	}
 
 	[Fact]
+	public void OneKeyboardCyclesOverTheJoinedPlayers()
+	{
+		StartMain(true, Pad1, Pad2);
+		Play("left", "", "right");
+		Assert.True(Lit(0) && Lit(1));
+		Wait(15);
+		Play("up");
+		Assert.True(Lit(0) && !Lit(1));
+	}
+
+	[Fact]
 	public void GameOverPlaysItsMovieOnTheMaterial()
 	{
 		Levels.Load("GameOver");
