@@ -85,7 +85,7 @@ namespace UnityEngine
 		internal bool started;
 		private List<(IEnumerator routine, double at, int frame)> routines = new List<(IEnumerator, double, int)>();
 
-		internal void Call(string method) =>
+		internal object Call(string method) =>
 			GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
 
 		public void StartCoroutine(IEnumerator routine)
@@ -98,7 +98,7 @@ namespace UnityEngine
 		}
 
 		public void StartCoroutine(string methodName) =>
-			StartCoroutine((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
+			StartCoroutine((IEnumerator)Call(methodName));
 
 		public void StopAllCoroutines() => routines.Clear();
 
