@@ -41,11 +41,11 @@ public class InputCollector : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only a player's first command in a turn is kept, queued in arrival order. Returns true when
-	/// it completes the set and starts the moves.
+	/// Only a player's first command in a turn's input window is kept, queued in arrival order.
+	/// Returns true when it completes the set and starts the moves.
 	/// </summary>
 	public bool Cache (Command c, int player) {
-		if(!commandFlags[player]) {
+		if(receiving && !commandFlags[player]) {
 			commandCache.Enqueue(c);
 			commandFlags[player] = true;
 			lights.SetReady(player);

@@ -127,7 +127,10 @@ public class JobTests
 		StartMain(false, Pad1, Pad2, Pad3, Keyboard);
 		Assert.Equal("8 turns left", TextOf("TurnText"));
 		Play("down");
-		Wait(62);
+		Wait(52);
+		// Too late for this turn: the window has closed and the moves are under way.
+		Play("pad1.up");
+		Wait(9);
 		Assert.Equal(new Vector3(0, -1, 0), PlayerPosition);
 		Assert.Equal("7 turns left", TextOf("TurnText"));
 		Wait(7 * 57);
