@@ -9,6 +9,6 @@ public class CameraSize : MonoBehaviour
 	void Start () 
 	{
 		// Half the target height in units: 6656 / 2 / 512 = 6.5.
-		Camera.main.orthographicSize = (1.0f * targetResolutionHeight / 2.0f / currentPixelToUnit);
+		Camera.main.orthographicSize = targetResolutionHeight / 2.0f / currentPixelToUnit;
 	}
 }
