@@ -21,7 +21,7 @@ public class AddPlayerMenu : MonoBehaviour
 
 	private void Update () 
 	{
-		for (int index = 0; index < 4; index++) 
+		for (int index = 0; index < Commons.MAX_PLAYERS; index++) 
 		{
 			// GamePad.Index counts from one, so loop counter 0 reads pad One and is stored as
 			// Pad1.

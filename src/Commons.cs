@@ -8,7 +8,7 @@ public class Commons : MonoBehaviour
 	/// <summary>
 	/// Slot i holds the input device of player i, in join order.
 	/// </summary>
-	public static PlayerIndex[] playersIndex = new PlayerIndex[4];
+	public static PlayerIndex[] playersIndex = new PlayerIndex[MAX_PLAYERS];
 	public static int turn_count = 8;
 	
 	public enum PlayerIndex

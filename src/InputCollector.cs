@@ -11,7 +11,7 @@ public class InputCollector : MonoBehaviour {
 	/// <summary>
 	/// Fewer players get more turns: with 2 players and turn_count 8, there are 10.
 	/// </summary>
-	private int turnCount = Commons.turn_count + (4-Commons.NUM_PLAYERS);
+	private int turnCount = Commons.turn_count + (Commons.MAX_PLAYERS-Commons.NUM_PLAYERS);
 	private float timeout;
 	private bool receiving;
 
